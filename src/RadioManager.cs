@@ -58,14 +58,14 @@ public class RadioManager : MonoBehaviour
             }
         }
 
+        lastDistance = 1000;
         foreach (Radio radio in radios)
         {
             // Every station is muted each frame, so at most the currentRadio chosen below is
             // heard.
             radio.radio.volume = 0;
 
-            // lastDistance carries over from the previous radio, so the choice depends on list
-            // order rather than the overall nearest station.
+            // The nearest station wins, whatever the list order.
             float distance = Mathf.Abs(tunePotard.frequence - radio.frequence);
             if (distance < lastDistance)
             {
@@ -75,19 +75,18 @@ public class RadioManager : MonoBehaviour
                 frequenceMiddle = radio.frequence;
                 frequenceEnd = radio.frequence + pas;
 
+                lastDistance = distance;
             }
-
-            lastDistance = distance;
         }
 
-        // Outside the band, or exactly on frequenceMiddle, neither inner branch runs and the
-        // volumes from the last frame stay.
+        // Inside the band the station and the noise crossfade, the centre going to the left-hand
+        // branch; outside it only the noise plays.
         if (tunePotard.frequence > frequenceStart && tunePotard.frequence < frequenceEnd)
         {
-            if (tunePotard.frequence > frequenceStart && tunePotard.frequence < frequenceMiddle)
+            if (tunePotard.frequence > frequenceStart && tunePotard.frequence <= frequenceMiddle)
             {
                 // Noise is already zero 0.1 before the centre; e.g. pas 1, centre 100, dial 99.5
-                // gives noise about 0.56 and station 0.5.
+                // gives noise about 0.44 and station 0.5.
                 noise.volume = Mathf.Clamp(Mathf.InverseLerp(frequenceMiddle - 0.1f, frequenceStart, tunePotard.frequence), 0, mainVolume);
                 // Both values are capped by mainVolume, so the volume knob scales the crossfade.
                 currentRadio.radio.volume = Mathf.Clamp(Mathf.InverseLerp(frequenceStart, frequenceMiddle, tunePotard.frequence), 0, mainVolume);
