@@ -25,6 +25,7 @@ public class TunePotard : MonoBehaviour
         x = -100;
         transform.localRotation = Quaternion.Euler(x, -90, 90);
         transformC.localPosition = new Vector3(Mathf.Lerp(minC, maxC, Mathf.InverseLerp(min, max, x)), 0.5f, 0.5f);
+        frequence = Mathf.Lerp(minFrequence, maxFrequence, Mathf.InverseLerp(min, max, x));
     }
 
     void OnMouseDown()
@@ -46,8 +47,6 @@ public class TunePotard : MonoBehaviour
         x = Mathf.Lerp(min, max, x);
 
         transformC.localPosition = new Vector3(Mathf.Lerp(minC, maxC, Mathf.InverseLerp(min, max, x)), 0.5f, 0.5f);
-        // The frequency is updated only while dragging, so it keeps its inspector value until the
-        // first drag.
         frequence = Mathf.Lerp(minFrequence, maxFrequence, Mathf.InverseLerp(min, max, x));
 
         transform.localRotation = Quaternion.Euler(x, -90, 90);
