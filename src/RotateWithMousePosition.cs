@@ -14,10 +14,8 @@ public class RotateWithMousePosition : MonoBehaviour
             return;
         }
 
-        Vector3 mouse = Input.mousePosition;
-
         // Maps the mouse's horizontal screen position to a yaw between min and max; the left edge
         // gives min and the right edge gives max.
-        transform.rotation = Quaternion.Euler(0, Mathf.Lerp(min, max, mouse.x / Camera.main.pixelWidth), 0);
+        transform.rotation = Quaternion.Euler(0, Mathf.Lerp(min, max, Input.mousePosition.x / Camera.main.pixelWidth), 0);
     }
 }
