@@ -88,7 +88,7 @@ public class RadioManager : MonoBehaviour
                 // Noise is already zero 0.1 before the centre; e.g. pas 1, centre 100, dial 99.5
                 // gives noise about 0.44 and station 0.5.
                 noise.volume = Mathf.Clamp(Mathf.InverseLerp(frequenceMiddle - 0.1f, frequenceStart, tunePotard.frequence), 0, mainVolume);
-                // Both values are capped by mainVolume, so the volume knob scales the crossfade.
+                // Both values are capped by mainVolume, so neither is louder than the volume knob.
                 currentRadio.radio.volume = Mathf.Clamp(Mathf.InverseLerp(frequenceStart, frequenceMiddle, tunePotard.frequence), 0, mainVolume);
             }
             else if (tunePotard.frequence > frequenceMiddle && tunePotard.frequence < frequenceEnd)
